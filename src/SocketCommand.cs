@@ -1,4 +1,5 @@
 using UnityEngine;
+using puremvc.interfaces;
 using System.Collections.Generic;
 using SimpleFramework;
 

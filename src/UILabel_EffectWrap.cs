@@ -1,3 +1,4 @@
+using LuaInterface;
 public class UILabel_EffectWrap
 {
 	static LuaMethod[] enums = new LuaMethod[]

@@ -1,4 +1,5 @@
 using UnityEngine;
+using puremvc.interfaces;
 using SimpleFramework;
 using System.Collections.Generic;
 using Toggle = UIToggle;

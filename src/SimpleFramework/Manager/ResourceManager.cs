@@ -1,4 +1,3 @@
-using UnityEngine.Networking;
 using UnityEngine;
 using UnityEngine.SceneManagement;
 using System.Collections;
@@ -6,12 +5,10 @@ using System.Collections.Generic;
 using System.IO;
 using LuaInterface;
 using System;
-using Debuger;
 using System.Security.Policy;
 using System.Threading;
 using System.Net;
 using System.Security.Cryptography;
-using UnityEngine.Rendering;
 
 namespace SimpleFramework.Manager {
     /// <summary>

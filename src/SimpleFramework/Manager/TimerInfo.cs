@@ -1,9 +1,7 @@
-using Debuger;
 using LuaInterface;
 using System;
 using System.Timers;
 using UnityEngine;
-using UnityEngine.Profiling;
 
 
 namespace SimpleFramework.Manager {
