@@ -185,8 +185,8 @@ namespace UnityEngine {
         internal void DestroyNow() {
             if (destroyed) return;
             foreach (Transform child in transform.children.ToArray()) child.gameObject.DestroyNow();
-            foreach (Component c in components.ToArray()) c.DestroyNow();
-            destroyed = true;
+            foreach (Component c in components.ToArray()) if (!(c is Transform)) c.DestroyNow();
+            destroyed = transform.destroyed = true;
             if (transform.parent != null) transform.parent.children.Remove(transform);
             all.Remove(this);
         }
