@@ -15,14 +15,14 @@ namespace UnityEngine {
         protected void Print(string call, object[] args) {
             Application.Print("[Android] " + call + "(" + string.Join(", ", (args ?? new object[0]).Select(a => a == null ? "null" : a.ToString()).ToArray()) + ")", LogType.Log);
         }
-        protected T Answer<T>() {
-            return typeof(T) == typeof(AndroidJavaObject) ? (T)(object)new AndroidJavaObject(className + "$result", true) : default(T);
+        protected T Answer<T>(string member) {
+            return typeof(T) == typeof(AndroidJavaObject) ? (T)(object)new AndroidJavaObject(className + "." + member, true) : default(T);
         }
         public void Call(string methodName, params object[] args) { Print(className + "." + methodName, args); }
-        public T Call<T>(string methodName, params object[] args) { Print(className + "." + methodName, args); return Answer<T>(); }
-        public T CallStatic<T>(string methodName, params object[] args) { Print(className + "." + methodName, args); return Answer<T>(); }
+        public T Call<T>(string methodName, params object[] args) { Print(className + "." + methodName, args); return Answer<T>(methodName); }
+        public T CallStatic<T>(string methodName, params object[] args) { Print(className + "." + methodName, args); return Answer<T>(methodName); }
         public void CallStatic(string methodName, params object[] args) { Print(className + "." + methodName, args); }
-        public T GetStatic<T>(string fieldName) { Print(className + "." + fieldName, null); return Answer<T>(); }
+        public T GetStatic<T>(string fieldName) { Print(className + "." + fieldName, null); return Answer<T>(fieldName); }
         public void Dispose() { }
         public override string ToString() { return className; }
     }

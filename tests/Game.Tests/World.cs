@@ -13,10 +13,12 @@ public class World : IDisposable {
     public readonly string Root = Path.Combine(Path.GetTempPath(), "game-tests-" + Guid.NewGuid().ToString("N"));
     public readonly List<string> Log = new List<string>();
     readonly Application.LogCallback keep;
+    readonly Dictionary<FieldInfo, object> settings = new Dictionary<FieldInfo, object>();
 
     public World() {
-        PlayerLoop.Reset();
-        typeof(Facade).GetField("instance", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
+        foreach (FieldInfo f in typeof(SimpleFramework.AppConst).GetFields(BindingFlags.Public | BindingFlags.Static))
+            if (!f.IsLiteral) settings[f] = f.GetValue(null);
+        Restart();
         Application.dataPath = Dir("data");
         Application.persistentDataPath = Dir("persistent");
         Application.streamingAssetsPath = Dir("streaming");
@@ -24,6 +26,12 @@ public class World : IDisposable {
         Application.internetReachability = NetworkReachability.ReachableViaLocalAreaNetwork;
         keep = (text, trace, type) => { lock (Log) Log.Add(text); };
         Application.logMessageReceived += keep;
+    }
+
+    /// <summary>A new run of the player on the same folders: no objects, a new facade.</summary>
+    public void Restart() {
+        PlayerLoop.Reset();
+        typeof(Facade).GetField("instance", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
     }
 
     public string Dir(string name) {
@@ -57,12 +65,22 @@ public class World : IDisposable {
 
     public bool Logged(string part) { lock (Log) return Log.Exists(l => l.Contains(part)); }
 
-    /// <summary>Writes a zip whose entries are the given names and texts.</summary>
-    public static void Zip(string file, params string[] nameAndText) {
+    /// <summary>A zip whose entries are the given names and contents (strings or bytes).</summary>
+    public static byte[] ZipBytes(params object[] nameAndContent) {
+        MemoryStream ms = new MemoryStream();
+        using (ZipArchive zip = new ZipArchive(ms, ZipArchiveMode.Create, true))
+            for (int i = 0; i < nameAndContent.Length; i += 2) {
+                byte[] data = nameAndContent[i + 1] as byte[] ?? System.Text.Encoding.UTF8.GetBytes((string)nameAndContent[i + 1]);
+                using (Stream s = zip.CreateEntry((string)nameAndContent[i]).Open()) s.Write(data, 0, data.Length);
+            }
+        return ms.ToArray();
+    }
+
+    /// <summary>Writes a file, making its folder; content is a string or bytes.</summary>
+    public static string Put(string file, object content) {
         Directory.CreateDirectory(Path.GetDirectoryName(file));
-        using (ZipArchive zip = ZipFile.Open(file, ZipArchiveMode.Create))
-            for (int i = 0; i < nameAndText.Length; i += 2)
-                using (StreamWriter w = new StreamWriter(zip.CreateEntry(nameAndText[i]).Open())) w.Write(nameAndText[i + 1]);
+        if (content is byte[]) File.WriteAllBytes(file, (byte[])content); else File.WriteAllText(file, (string)content);
+        return file;
     }
 
     public void Dispose() {
@@ -70,6 +88,7 @@ public class World : IDisposable {
         LuaScriptMgr lua = Facade.Instance.GetManager<LuaScriptMgr>("LuaScriptMgr");
         PlayerLoop.Reset();
         if (lua != null) lua.Destroy();
+        foreach (KeyValuePair<FieldInfo, object> kv in settings) kv.Key.SetValue(null, kv.Value);
         try { Directory.Delete(Root, true); } catch (IOException) { }
     }
 }
