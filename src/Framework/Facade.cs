@@ -67,8 +67,7 @@ public class Facade {
     public T GetManager<T>(string name) where T : class {
         object manager;
         if (!managers.TryGetValue(name, out manager)) return null;
-        UnityEngine.Object unityObject = manager as UnityEngine.Object;
-        if (unityObject != null && unityObject == null) return null;
+        if (manager is UnityEngine.Object && (UnityEngine.Object)manager == null) return null;
         return manager as T;
     }
 

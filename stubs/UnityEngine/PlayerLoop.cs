@@ -1,6 +1,7 @@
 // Stand-in for the game engine (UnityEngine): the player loop that the host drives frame by frame.
 // It calls Awake, Start, Update, LateUpdate, FixedUpdate and OnDestroy by name, whatever their
 // access, steps coroutines and asynchronous operations, and destroys objects at the end of a frame.
+// As in the engine, an exception in a callback or a coroutine is logged and the loop goes on.
 using System;
 using System.Collections;
 using System.Collections.Generic;
@@ -52,7 +53,12 @@ namespace UnityEngine {
             if (c.destroyed) return;
             MethodInfo m = Find(c.GetType(), name, args.Length);
             if (m == null && args.Length == 1) m = Find(c.GetType(), name, 0);
-            if (m != null) m.Invoke(c, m.GetParameters().Length == 0 ? null : args);
+            if (m == null) return;
+            try {
+                m.Invoke(c, m.GetParameters().Length == 0 ? null : args);
+            } catch (TargetInvocationException e) {
+                Debug.LogError(e.InnerException);
+            }
         }
 
         static MethodInfo Find(Type type, string name, int argc) {
@@ -72,7 +78,12 @@ namespace UnityEngine {
             co.wait = null;
             while (co.stack.Count > 0) {
                 IEnumerator top = co.stack.Peek();
-                if (!top.MoveNext()) { co.stack.Pop(); continue; }
+                try {
+                    if (!top.MoveNext()) { co.stack.Pop(); continue; }
+                } catch (Exception e) {
+                    Debug.LogError(e);
+                    break;
+                }
                 IEnumerator nested = top.Current as IEnumerator;
                 if (nested != null) { co.stack.Push(nested); continue; }
                 co.wait = top.Current;
