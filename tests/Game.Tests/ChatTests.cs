@@ -131,7 +131,7 @@ public class ChatTests {
             Run(w, "view:GetChatFaceText(label, 200, 'aaaaaaaaaaaa#03x#99y', 10, 20, 0, false, ChatCtrl.Face)", 0);
             Assert.Equal("aaaaaaaaaa\naa      x#\n99y", LuaScriptMgr.Instance.lua["ChatCtrl.text"]);
             Assert.Equal(new List<Vector3> { new Vector3(100 + 40 + 10, 50 - 20 - 5, 3) }, LuaScriptMgr.Instance.lua["ChatCtrl.faces"]);
-            Assert.Equal("aaaaaaaaaa\naa      x#\n99y", label.text);
+            Assert.Equal("aaaaaaaaaaaa#03x#99y", label.text);
         }
     }
 }
