@@ -49,6 +49,7 @@ public class GameServer : IDisposable {
 
     void Answer(HttpListenerContext ctx) {
         try {
+            ctx.Response.KeepAlive = false;
             string path = Uri.UnescapeDataString(ctx.Request.Url.AbsolutePath).Replace("//", "/").TrimStart('/');
             byte[] body;
             if (ctx.Request.HttpMethod == "POST" && path == "game/ver") {

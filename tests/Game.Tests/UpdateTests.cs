@@ -21,11 +21,12 @@ public class UpdateTests {
             Assert.True(res.NeedDownSoundPart());
             res.DownloadStorySoundPartZip();
             Assert.True(w.Until(() => Equals(lua.lua["MainCtrl.over"], true)), string.Join("\n", w.Log));
-            Assert.Equal("12", lua.lua["MainCtrl.kinds"]);
+            Assert.True("12" == (string)lua.lua["MainCtrl.kinds"], string.Join("\n", w.Log));
             Assert.Equal(1.0, (double)lua.lua["MainCtrl.k2"], 3);
             string story = Util.DataPath + AppConst.storySoundDir + "/";
             Assert.Equal("b", File.ReadAllText(story + "ch1/b.mp3"));
             Assert.False(File.Exists(story + AppConst.partSoundZipFile));
+            Assert.True(File.Exists(Util.DataPath + AppConst.storySoundVersion), string.Join("\n", w.Log));
             Assert.Equal("7,a.mp3:x:1", File.ReadAllText(Util.DataPath + AppConst.storySoundVersion));
             Assert.False(res.NeedDownSoundPart());
         }
