@@ -1,6 +1,6 @@
 // Stand-in for the UI toolkit plug-in (NGUI): widgets, labels, sprites, slider, scroll view, panel,
 // wrap content, event listener, tween and helpers. Nothing is drawn: a label prints its text when it
-// changes while active (the host's screen), and a widget is visible while active and inside its
+// changes while active or comes into view (the host's screen), and a widget is visible while active and inside its
 // panel's clip area. Text is measured as a fixed width per character.
 using System;
 using UnityEngine;
@@ -59,8 +59,13 @@ public class UILabel : UIWidget {
         set {
             if (value == mText) return;
             mText = value ?? "";
-            if (gameObject.activeInHierarchy) Console.WriteLine("[Screen] " + name + ": " + mText);
+            if (gameObject.activeInHierarchy) OnEnable();
         }
+    }
+
+    /// <summary>The host's screen: a label shows its text when it changes or comes into view.</summary>
+    void OnEnable() {
+        if (mText.Length > 0) Console.WriteLine("[Screen] " + name + ": " + mText);
     }
 
     /// <summary>Sets the text measurer up from this label.</summary>

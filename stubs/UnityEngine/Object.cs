@@ -89,7 +89,7 @@ namespace UnityEngine {
         public void SetActive(bool value) {
             if (active == value) return;
             active = value;
-            if (activeInHierarchy) foreach (Component c in GetComponentsInChildren<Component>()) c.TryAwake();
+            if (activeInHierarchy) foreach (Component c in GetComponentsInChildren<Component>()) { c.TryAwake(); PlayerLoop.Invoke(c, "OnEnable"); }
         }
 
         public T AddComponent<T>() where T : Component { return (T)AddComponent(typeof(T)); }
@@ -99,7 +99,7 @@ namespace UnityEngine {
             components.Add(c);
             foreach (RequireComponent r in type.GetCustomAttributes(typeof(RequireComponent), true))
                 if (GetComponent(r.m_Type0) == null) AddComponent(r.m_Type0);
-            if (activeInHierarchy) c.TryAwake();
+            if (activeInHierarchy) { c.TryAwake(); PlayerLoop.Invoke(c, "OnEnable"); }
             return c;
         }
         public T GetComponent<T>() { return (T)(object)GetComponent(typeof(T)); }
