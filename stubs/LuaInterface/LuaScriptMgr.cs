@@ -102,7 +102,7 @@ end
     /// <summary>Registers the project's wraps and points require at the data folder's Lua scripts.</summary>
     public void Start() {
         LuaBinder.Bind(lua.L);
-        lua.DoString("package.path = ... .. '?.lua;' .. package.path".Replace("...", "'" + (SimpleFramework.Util.DataPath + "lua/").Replace("\\", "/") + "'"));
+        lua.DoString("package.path = '" + (SimpleFramework.Util.DataPath + "lua/").Replace("\\", "/") + "?.lua;' .. package.path");
     }
 
     public object[] DoFile(string name) {

@@ -45,11 +45,9 @@ public class World : IDisposable {
         LuaScriptMgr mgr = new LuaScriptMgr();
         Facade.Instance.AddManager("LuaScriptMgr", mgr);
         mgr.Start();
-        if (script != null) Assert(mgr.lua.DoString(script) != null, "script failed: " + string.Join("\n", Log));
+        if (script != null && mgr.lua.DoString(script) == null) throw new Exception("script failed: " + string.Join("\n", Log));
         return mgr;
     }
-
-    public static void Assert(bool ok, string message) { if (!ok) throw new Exception(message); }
 
     public void Frames(int n) { for (int i = 0; i < n; i++) PlayerLoop.RunFrame(1f / 30f); }
 
