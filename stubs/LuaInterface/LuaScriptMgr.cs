@@ -110,9 +110,14 @@ end
     }
 
     public object[] CallLuaFunction(string name, params object[] args) {
+        return Call(name, true, args);
+    }
+
+    /// <summary>Calls the global function at name; a missing one is logged when it must exist.</summary>
+    object[] Call(string name, bool mustExist, object[] args) {
         LuaInterface.LuaFunction func = lua.GetFunction(name);
         if (func == null) {
-            Debug.LogError("Lua function " + name + " not exists");
+            if (mustExist) Debug.LogError("Lua function " + name + " not exists");
             return null;
         }
         object[] results = func.Call(args);
@@ -120,16 +125,9 @@ end
         return results;
     }
 
-    void CallIfPresent(string name) {
-        LuaInterface.LuaFunction func = lua.GetFunction(name);
-        if (func == null) return;
-        func.Call();
-        func.Dispose();
-    }
-
-    public void Update() { CallIfPresent("Update"); }
-    public void LateUpate() { CallIfPresent("LateUpdate"); }
-    public void FixedUpdate() { CallIfPresent("FixedUpdate"); }
+    public void Update() { Call("Update", false, null); }
+    public void LateUpate() { Call("LateUpdate", false, null); }
+    public void FixedUpdate() { Call("FixedUpdate", false, null); }
 
     public void Destroy() {
         if (closed) return;

@@ -18,7 +18,7 @@ namespace UnityEngine {
         }
         public static bool operator !=(Object a, Object b) { return !(a == b); }
         public static implicit operator bool(Object o) { return o != null; }
-        public override bool Equals(object o) { return this == (o as Object) && (o is Object || o == null); }
+        public override bool Equals(object o) { return o is Object ? this == (Object)o : o == null && this == null; }
         public override int GetHashCode() { return base.GetHashCode(); }
         public override string ToString() { return name + " (" + GetType().Name + ")"; }
 
