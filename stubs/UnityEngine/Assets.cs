@@ -90,15 +90,21 @@ namespace UnityEngine {
         readonly Dictionary<string, byte[]> entries = new Dictionary<string, byte[]>(StringComparer.OrdinalIgnoreCase);
         readonly Dictionary<string, Object> loaded = new Dictionary<string, Object>();
 
+        /// <summary>Bytes that are not a bundle (not a zip archive) log an error and give null, as the engine does.</summary>
         public static AssetBundle LoadFromMemory(byte[] binary) {
             AssetBundle ab = new AssetBundle();
-            using (ZipArchive zip = new ZipArchive(new MemoryStream(binary), ZipArchiveMode.Read))
-                foreach (ZipArchiveEntry e in zip.Entries) {
-                    if (e.FullName.EndsWith("/")) continue;
-                    MemoryStream ms = new MemoryStream();
-                    using (Stream s = e.Open()) s.CopyTo(ms);
-                    ab.entries[e.FullName] = ms.ToArray();
-                }
+            try {
+                using (ZipArchive zip = new ZipArchive(new MemoryStream(binary), ZipArchiveMode.Read))
+                    foreach (ZipArchiveEntry e in zip.Entries) {
+                        if (e.FullName.EndsWith("/")) continue;
+                        MemoryStream ms = new MemoryStream();
+                        using (Stream s = e.Open()) s.CopyTo(ms);
+                        ab.entries[e.FullName] = ms.ToArray();
+                    }
+            } catch (InvalidDataException) {
+                Debug.LogError("Failed to read data for the AssetBundle.");
+                return null;
+            }
             return ab;
         }
         public static AssetBundleCreateRequest LoadFromMemoryAsync(byte[] binary) { return new AssetBundleCreateRequest(binary); }

@@ -140,9 +140,11 @@ public class ResourceTests {
     }
 
     [Fact]
-    public void J13_PanelManager_creates_prefabs_with_a_LuaBehaviour_and_falls_back_when_missing() {
+    public void J13_PanelManager_creates_prefabs_with_a_LuaBehaviour_and_falls_back_when_unreadable() {
         using (World w = new World()) {
             string data = Util.DataPath;
+            World.Put(data + "prefabs/com/nope.unity3d", "not a bundle");
+            World.Put(data + "prefabs/other/x/missing.unity3d", "not a bundle");
             World.Put(data + "prefabs/com/bag.unity3d", World.ZipBytes("Bag.prefab", ""));
             World.Put(data + "prefabs/module/shopmodule.unity3d", World.ZipBytes("ShopModule.prefab", ""));
             World.Put(data + "prefabs/other/bag/item.unity3d", World.ZipBytes("Item.prefab", ""));
@@ -162,6 +164,7 @@ public class ResourceTests {
             Assert.Equal("Missing", missing.name);
             Assert.Null(missing.GetComponent<LuaBehaviour>());
             Assert.True(w.Logged("Not Fund>>>>>prefabs/other/x/Missing"));
+            Assert.Throws<FileNotFoundException>(() => panels.CreateComPrefab("Gone", lua.lua.GetFunction("Made")));
         }
     }
 

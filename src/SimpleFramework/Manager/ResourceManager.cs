@@ -128,7 +128,7 @@ namespace SimpleFramework.Manager {
 
         /// <summary>
         /// Loads all dependencies recursively before the bundle itself. With isSave false nothing
-        /// is cached, so each call reads the file again. Returns null if the file is not in DataPath.
+        /// is cached, so each call reads the file again. Throws if the file is not in DataPath.
         /// </summary>
         AssetBundle LoadAssetBundle(string abname, bool isSave) {
             if (!abname.EndsWith(".unity3d")) {
@@ -141,7 +141,7 @@ namespace SimpleFramework.Manager {
                 // Dependencies must be in memory before this bundle so that its references
                 // resolve.
                 LoadDependencies(abname, isSave);
-                if (!File.Exists(uri)) return null;
+
                 stream = File.ReadAllBytes(uri);
 
                 bundle = AssetBundle.LoadFromMemory(stream);
