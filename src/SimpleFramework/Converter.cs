@@ -52,7 +52,7 @@ namespace SimpleFramework {
 
         public static float GetBigEndian(float value) {
             if (BitConverter.IsLittleEndian)
-                return swapByteOrder((int)value);
+                return swapByteOrder(value);
             else
                 return value;
         }
@@ -140,6 +140,13 @@ namespace SimpleFramework {
             byte[] temp = BitConverter.GetBytes(value);
             Array.Reverse(temp, 0, temp.Length);
             return BitConverter.ToDouble(temp, 0);
+        }
+
+        private static float swapByteOrder(float value) {
+            // Reverses all 4 bytes of the float.
+            byte[] temp = BitConverter.GetBytes(value);
+            Array.Reverse(temp, 0, temp.Length);
+            return BitConverter.ToSingle(temp, 0);
         }
     }
 }

@@ -24,6 +24,7 @@ public class NetworkTests {
         Assert.Equal(0x44332211u, Converter.GetBigEndian(0x11223344u));
         Assert.Equal(0x0807060504030201L, Converter.GetBigEndian(0x0102030405060708L));
         Assert.Equal(BitConverter.ToDouble(BitConverter.GetBytes(1.5).Reverse().ToArray(), 0), Converter.GetBigEndian(1.5));
+        Assert.Equal(new byte[] { 0x3F, 0xC0, 0, 0 }, BitConverter.GetBytes(Converter.GetBigEndian(1.5f)));
         Assert.Equal(0x11223344, Converter.GetLittleEndian(0x11223344));
     }
 
