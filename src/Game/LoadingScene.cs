@@ -129,7 +129,7 @@ namespace Game {
             else if(click_event==4)
             {
                 confirmDialog.show(msgtp, (GameObject go) => {
-                    facade.SendMessageCommand("check_external_resources");
+                    facade.SendMessageCommand("check_build_small_apk");
                 });
             }
         }

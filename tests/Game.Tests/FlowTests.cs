@@ -179,6 +179,18 @@ public class FlowTests {
             Assert.True(f.Inited(), string.Join("\n", f.W.Log));
             Assert.False(GameObject.Find("ConfirmDialog/confirmBtn"));
         }
+        using (Flow f = new Flow("1:inc")) {
+            World.Put(Path.Combine(f.Www, AppConst.resAllZipFile), World.ZipBytes("lua/Logic/Inc.lua", "Inc = 1"));
+            f.Start();
+            Assert.True(f.W.Until(() => f.Rec.Seen.Contains("UpdateMessage:1")));
+            Application.internetReachability = NetworkReachability.NotReachable;
+            Assert.True(f.W.Until(() => f.Rec.Seen.Contains("NetworkClosed:10,4")));
+            Application.internetReachability = NetworkReachability.ReachableViaLocalAreaNetwork;
+            f.Click();
+            Assert.True(f.Inited(), string.Join("\n", f.W.Log));
+            Assert.Equal("Inc = 1", File.ReadAllText(f.Data + "lua/Logic/Inc.lua"));
+            Assert.Contains("25", f.Messages());
+        }
     }
 
     [Fact]
