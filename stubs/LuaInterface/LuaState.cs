@@ -84,6 +84,26 @@ namespace LuaInterface {
             if (reference > 0 && mgr != null && !mgr.closed) mgr.lua.lua.Unref(LuaRegistry.Index, reference);
             reference = 0;
         }
+        /// <summary>Two references to the same Lua value are equal, as in the Lua runtime.</summary>
+        public override bool Equals(object obj) {
+            LuaBase other = obj as LuaBase;
+            LuaScriptMgr mgr = LuaScriptMgr.Instance;
+            if (other == null || reference <= 0 || other.reference <= 0 || mgr == null || mgr.closed) return ReferenceEquals(this, obj);
+            Lua lua = mgr.lua.lua;
+            PushSelf(lua);
+            other.PushSelf(lua);
+            bool same = lua.RawEqual(-1, -2);
+            lua.Pop(2);
+            return same;
+        }
+        public override int GetHashCode() {
+            LuaScriptMgr mgr = LuaScriptMgr.Instance;
+            if (reference <= 0 || mgr == null || mgr.closed) return base.GetHashCode();
+            PushSelf(mgr.lua.lua);
+            int hash = mgr.lua.lua.ToPointer(-1).GetHashCode();
+            mgr.lua.lua.Pop(1);
+            return hash;
+        }
     }
 
     public class LuaTable : LuaBase {

@@ -96,6 +96,12 @@ public class UiTests {
             Assert.Equal(11.0, lua.lua["Rows.n"]);
             lua.lua.DoString("wrap:refresh()");
             Assert.Equal(14.0, lua.lua["Rows.n"]);
+            lua.lua.DoString("t = {} wrap:addItem(t)");
+            w.Frames(1);
+            Assert.True(grid.transform.GetChild(3).gameObject.activeSelf);
+            lua.lua.DoString("wrap:removeItem(t, true)");
+            w.Frames(1);
+            Assert.False(grid.transform.GetChild(3).gameObject.activeSelf);
         }
     }
 
