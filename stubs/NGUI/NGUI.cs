@@ -139,6 +139,33 @@ public class UIWrapContent : MonoBehaviour {
         }
     }
 
+    Vector2 lastClipOffset;
+
+    /// <summary>
+    /// When the panel's clip area has moved, each row more than half the rows' span from its centre
+    /// moves to the other end, if its new index is within minIndex..maxIndex (when they differ), and
+    /// is filled through UpdateItem.
+    /// </summary>
+    void Update() {
+        UIPanel panel = NGUITools.FindInParents<UIPanel>(gameObject);
+        if (panel == null || panel.clipOffset == lastClipOffset) return;
+        lastClipOffset = panel.clipOffset;
+        UIScrollView scroll = panel.GetComponent<UIScrollView>();
+        bool horizontal = scroll != null && scroll.movement == UIScrollView.Movement.Horizontal;
+        float span = itemSize * transform.childCount;
+        for (int i = 0; i < transform.childCount; i++) {
+            Transform t = transform.GetChild(i);
+            Vector3 p = t.position - panel.transform.position;
+            float distance = horizontal ? p.x - panel.clipOffset.x : p.y - panel.clipOffset.y;
+            if (Math.Abs(distance) <= span / 2f) continue;
+            Vector3 moved = t.localPosition - (horizontal ? new Vector3(span, 0, 0) : new Vector3(0, span, 0)) * Math.Sign(distance);
+            int index = Mathf.RoundToInt((horizontal ? moved.x : moved.y) / itemSize);
+            if (minIndex != maxIndex && (index < minIndex || index > maxIndex)) continue;
+            t.localPosition = moved;
+            UpdateItem(t, index);
+        }
+    }
+
     protected virtual void UpdateItem(Transform item, int index) { }
 }
 

@@ -102,6 +102,19 @@ public class UiTests {
             lua.lua.DoString("wrap:removeItem(t, true)");
             w.Frames(1);
             Assert.False(grid.transform.GetChild(3).gameObject.activeSelf);
+
+            lua.lua["long"] = Enumerable.Range(0, 8).Select(i => (object)("e" + i)).ToList();
+            lua.lua.DoString("wrap:SetDataObjs(long, true) Rows.ended = 0");
+            w.Frames(1);
+            panel.GetComponent<UIPanel>().clipOffset = new Vector2(0, -300);
+            w.Frames(1);
+            Assert.Equal(-500f, grid.transform.GetChild(0).localPosition.y);
+            Assert.Equal("e5", lua.lua["Rows.last"]);
+            Assert.Equal(0.0, lua.lua["Rows.ended"]);
+            panel.GetComponent<UIPanel>().clipOffset = new Vector2(0, -500);
+            w.Frames(1);
+            Assert.Equal(-700f, grid.transform.GetChild(2).localPosition.y);
+            Assert.Equal("e7", lua.lua["Rows.last"]);
         }
     }
 
