@@ -230,9 +230,9 @@ namespace SimpleFramework
 			{
 				UpdateItemData(item, datas[-i]);
 				
-				// itemEnd fires each time the row at maxIndex is refilled, so it can fire more
-				// than once.
-				if (maxIndex == i && itemEnd != null)
+				// itemEnd fires each time the row at minIndex (the last entry) is refilled, so it
+				// can fire more than once.
+				if (minIndex == i && itemEnd != null)
 					itemEnd();
 			}
 		}
@@ -248,7 +248,7 @@ namespace SimpleFramework
 			{
 				UpdateItemData(item, datas[-i]);
 				
-				if (maxIndex == i && itemEnd != null)
+				if (minIndex == i && itemEnd != null)
 					itemEnd();
 				return true;
 			}

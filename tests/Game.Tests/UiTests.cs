@@ -115,6 +115,7 @@ public class UiTests {
             w.Frames(1);
             Assert.Equal(-700f, grid.transform.GetChild(2).localPosition.y);
             Assert.Equal("e7", lua.lua["Rows.last"]);
+            Assert.Equal(1.0, lua.lua["Rows.ended"]);
         }
     }
 
