@@ -79,17 +79,23 @@ namespace LuaInterface {
         internal int reference;
         internal LuaBase(int reference) { this.reference = reference; }
         internal void PushSelf(Lua lua) { lua.RawGetInteger(LuaRegistry.Index, reference); }
+        /// <summary>The open Lua state while this reference holds a value, else null.</summary>
+        Lua Live {
+            get {
+                LuaScriptMgr mgr = LuaScriptMgr.Instance;
+                return reference > 0 && mgr != null && !mgr.closed ? mgr.lua.lua : null;
+            }
+        }
         public void Dispose() {
-            LuaScriptMgr mgr = LuaScriptMgr.Instance;
-            if (reference > 0 && mgr != null && !mgr.closed) mgr.lua.lua.Unref(LuaRegistry.Index, reference);
+            Lua lua = Live;
+            if (lua != null) lua.Unref(LuaRegistry.Index, reference);
             reference = 0;
         }
         /// <summary>Two references to the same Lua value are equal, as in the Lua runtime.</summary>
         public override bool Equals(object obj) {
             LuaBase other = obj as LuaBase;
-            LuaScriptMgr mgr = LuaScriptMgr.Instance;
-            if (other == null || reference <= 0 || other.reference <= 0 || mgr == null || mgr.closed) return ReferenceEquals(this, obj);
-            Lua lua = mgr.lua.lua;
+            Lua lua = Live;
+            if (other == null || lua == null || other.Live == null) return ReferenceEquals(this, obj);
             PushSelf(lua);
             other.PushSelf(lua);
             bool same = lua.RawEqual(-1, -2);
@@ -97,11 +103,11 @@ namespace LuaInterface {
             return same;
         }
         public override int GetHashCode() {
-            LuaScriptMgr mgr = LuaScriptMgr.Instance;
-            if (reference <= 0 || mgr == null || mgr.closed) return base.GetHashCode();
-            PushSelf(mgr.lua.lua);
-            int hash = mgr.lua.lua.ToPointer(-1).GetHashCode();
-            mgr.lua.lua.Pop(1);
+            Lua lua = Live;
+            if (lua == null) return base.GetHashCode();
+            PushSelf(lua);
+            int hash = lua.ToPointer(-1).GetHashCode();
+            lua.Pop(1);
             return hash;
         }
     }

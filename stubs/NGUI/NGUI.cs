@@ -128,10 +128,13 @@ public class UIWrapContent : MonoBehaviour {
     public int minIndex = 0;
     public int maxIndex = 0;
 
-    protected virtual void Start() {
-        UIPanel panel = NGUITools.FindInParents<UIPanel>(gameObject);
+    static bool Horizontal(UIPanel panel) {
         UIScrollView scroll = panel == null ? null : panel.GetComponent<UIScrollView>();
-        bool horizontal = scroll != null && scroll.movement == UIScrollView.Movement.Horizontal;
+        return scroll != null && scroll.movement == UIScrollView.Movement.Horizontal;
+    }
+
+    protected virtual void Start() {
+        bool horizontal = Horizontal(NGUITools.FindInParents<UIPanel>(gameObject));
         for (int i = 0; i < transform.childCount; i++) {
             Transform t = transform.GetChild(i);
             t.localPosition = horizontal ? new Vector3(i * itemSize, 0, 0) : new Vector3(0, -i * itemSize, 0);
@@ -150,8 +153,7 @@ public class UIWrapContent : MonoBehaviour {
         UIPanel panel = NGUITools.FindInParents<UIPanel>(gameObject);
         if (panel == null || panel.clipOffset == lastClipOffset) return;
         lastClipOffset = panel.clipOffset;
-        UIScrollView scroll = panel.GetComponent<UIScrollView>();
-        bool horizontal = scroll != null && scroll.movement == UIScrollView.Movement.Horizontal;
+        bool horizontal = Horizontal(panel);
         float span = itemSize * transform.childCount;
         for (int i = 0; i < transform.childCount; i++) {
             Transform t = transform.GetChild(i);
