@@ -189,7 +189,7 @@ namespace SimpleFramework
 				// Earlier data goes below. A prior row at y 0 with height 80 and gap 10 puts the
 				// new row at y -90.
 				float y = priorItem.widget.transform.localPosition.y - priorItem.widget.height - gapDis;
-				newItem.widget.transform.localPosition = new Vector3(0, y, 0);
+				newItem.widget.transform.localPosition = new Vector3(itemStartPos.x, y, itemStartPos.z);
 			}
 			else
 			{
@@ -214,7 +214,7 @@ namespace SimpleFramework
 			{
 				// Later data goes above, offset by the new row's height plus the gap.
 				float y = backItem.widget.transform.localPosition.y + newItem.widget.height + gapDis;
-				newItem.widget.transform.localPosition = new Vector3(0, y, 0);
+				newItem.widget.transform.localPosition = new Vector3(itemStartPos.x, y, itemStartPos.z);
 			}
 			else
 			{

@@ -151,11 +151,12 @@ public class UiTests {
         using (World w = new World()) {
             GameObject content;
             ChatScrollView list = ChatList(w, out content);
+            list.itemStartPos = new Vector3(20, 0, 5);
             list.InitDataList(new List<object> { "m0", "m1", "m2", "m3", "m4", "m5" }, true);
             w.Frames(5);
             Assert.Equal("m0,m1,m2", Fills());
             Assert.Equal(new[] { 0, 1, 2 }, list.itemsList.Select(i => i.dataIndex));
-            Assert.Equal(new[] { 0f, 100f, 200f }, list.itemsList.Select(i => i.widget.transform.localPosition.y));
+            Assert.Equal(new[] { new Vector3(20, 0, 5), new Vector3(20, 100, 5), new Vector3(20, 200, 5) }, list.itemsList.Select(i => i.widget.transform.localPosition));
 
             content.transform.localPosition = new Vector3(0, -300, 0);
             w.Frames(6);
