@@ -190,9 +190,12 @@ namespace SimpleFramework {
 				        }				    
 						ab=acreq.assetBundle;
 						// Re-checked because another coroutine for the same name may have added it
-						// during the yields.
+						// during the yields; that bundle is then used, as a second load of a loaded
+						// bundle gives null.
 						if (!bundles.ContainsKey(abname)) {
 							bundles.Add(abname,ab);
+						} else {
+							ab = bundles[abname];
 						}
 						ResManager.SaveAssetBundle (bundlename,ab,true);
 						if (finishfunc!=null) finishfunc.Call(ab.LoadAsset<Texture>(sname));
@@ -368,6 +371,8 @@ namespace SimpleFramework {
 						ab=acreq.assetBundle;
 						if (!bundles.ContainsKey(abname)) {
 							bundles.Add(abname,ab);
+						} else {
+							ab = bundles[abname];
 						}
 						ResManager.SaveAssetBundle (bundlename,ab,true);
 						if (finishfunc!=null) finishfunc.Call(Instantiate(ab.LoadAsset<GameObject>(sname)) as GameObject);
@@ -631,7 +636,8 @@ namespace SimpleFramework {
         }
         public void ClearEvent()
         {
-            // Disposes every stored function.
+            // Disposes every stored function; a second call finds the table gone and does nothing.
+            if (buttons == null) return;
             foreach (KeyValuePair<string, LuaInterface.LuaFunction> kv in buttons) {
                 if (kv.Value != null) kv.Value.Dispose();
             }

@@ -89,9 +89,20 @@ namespace UnityEngine {
     public class AssetBundle : Object {
         readonly Dictionary<string, byte[]> entries = new Dictionary<string, byte[]>(StringComparer.OrdinalIgnoreCase);
         readonly Dictionary<string, Object> loaded = new Dictionary<string, Object>();
+        /// <summary>The bundles loaded and not unloaded, by their bytes; a new run of the player forgets them.</summary>
+        internal static readonly Dictionary<string, AssetBundle> open = new Dictionary<string, AssetBundle>();
 
-        /// <summary>Bytes that are not a bundle (not a zip archive) log an error and give null, as the engine does.</summary>
+        /// <summary>
+        /// Bytes that are not a bundle (not a zip archive), or of a bundle that is loaded and not
+        /// unloaded, log an error and give null, as the engine does.
+        /// </summary>
         public static AssetBundle LoadFromMemory(byte[] binary) {
+            string key = Convert.ToBase64String(System.Security.Cryptography.MD5.Create().ComputeHash(binary));
+            AssetBundle other;
+            if (open.TryGetValue(key, out other) && other != null) {
+                Debug.LogError("The AssetBundle can't be loaded because another AssetBundle with the same files is already loaded.");
+                return null;
+            }
             AssetBundle ab = new AssetBundle();
             try {
                 using (ZipArchive zip = new ZipArchive(new MemoryStream(binary), ZipArchiveMode.Read))
@@ -105,7 +116,7 @@ namespace UnityEngine {
                 Debug.LogError("Failed to read data for the AssetBundle.");
                 return null;
             }
-            return ab;
+            return open[key] = ab;
         }
         public static AssetBundleCreateRequest LoadFromMemoryAsync(byte[] binary) { return new AssetBundleCreateRequest(binary); }
 

@@ -40,7 +40,7 @@ namespace UnityEngine {
         /// <summary>Destroys every object and forgets every coroutine: a new run of the player.</summary>
         public static void Reset() {
             foreach (GameObject go in GameObject.all.ToArray()) if (go.transform.parent == null) go.DestroyNow();
-            coroutines.Clear(); operations.Clear(); pendingDestroy.Clear();
+            coroutines.Clear(); operations.Clear(); pendingDestroy.Clear(); AssetBundle.open.Clear();
             Time.frameCount = 0;
         }
 

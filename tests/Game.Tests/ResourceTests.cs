@@ -36,6 +36,9 @@ public class ResourceTests {
             Assert.Null(res.ExistAssetBundle("ui.sd.unity3d"));
             Assert.Same(a, res.GetAssetBundle("a"));
             Assert.Equal("level=3", res.LoadResourceConfig("config/game", "cfg"));
+            AssetBundle config = res.GetAssetBundle("config/game");
+            Assert.Equal("level=3", res.LoadResourceConfig("config/game", "cfg"));
+            Assert.Equal("level=3", config.LoadAsset<TextAsset>("cfg").text);
             Assert.Equal("local=1", res.LoadResourceConfig("config/local", "local"));
             Assert.Equal("", res.LoadResourceConfig("config/none", "none"));
             Assert.NotNull(res.LoadResourceMusic("a", "voice"));
@@ -87,7 +90,9 @@ public class ResourceTests {
             World.Put(Path.Combine(Application.dataPath, "Resources/tex/local.png"), "png");
             World.Put(Path.Combine(Application.dataPath, "Resources/anim/role.controller"), "c");
             World.Put(Path.Combine(Application.dataPath, "Resources/mat/glow.mat"), "m");
-            StartLua(w, @"Panel = {} log = ''
+            World.Put(Util.DataPath + "icons.unity3d", World.ZipBytes("icon.png", "png"));
+            StartLua(w, @"Panel = {} log = '' icons = 0
+                function Panel.Icon(t) if t then icons = icons + 1 end end
                 function Panel.Awake(go) Panel.awake = go end
                 function Panel.Start() Panel.started = Panel.gameObject end
                 function Panel.Click(go) log = log .. 'click ' end
@@ -114,6 +119,10 @@ public class ResourceTests {
             panel.LoadTextureAsync("tex/local", "local", lua.lua.GetFunction("Panel.Tex"), null);
             w.Frames(2);
             Assert.Same(local, lua.lua["Panel.tex"]);
+            panel.LoadTextureAsync("icons", "icon", lua.lua.GetFunction("Panel.Icon"), null);
+            panel.LoadTextureAsync("icons", "icon", lua.lua.GetFunction("Panel.Icon"), null);
+            w.Frames(3);
+            Assert.Equal(2.0, lua.lua["icons"]);
 
             GameObject button = new GameObject("Button");
             panel.AddClick(button, lua.lua.GetFunction("Panel.Click"), true, "eft/click");
@@ -132,10 +141,12 @@ public class ResourceTests {
             button.SendMessage("OnClick");
             Assert.Equal("sound eft/click click touch true hover false drag stopped ", lua.lua["log"]);
 
+            panel.ClearEvent();
             Object.Destroy(go);
             w.Frames(1);
             Assert.Null(res.ExistAssetBundle("a.unity3d"));
             Assert.True(local == null);
+            Assert.True(w.Logged("LuaBehaviour~Panel was destroy!"));
         }
     }
 

@@ -271,10 +271,11 @@ namespace SimpleFramework.Manager {
             TextAsset textAsset = null;
             string temp = (abname + ".unity3d").ToLower();
             if (ResManager.ExistABinCache(temp)) {
-                // Not cached, and unloaded right after, because only the text is kept.
+                // Not cached, and unloaded right after, because only the text is kept; a bundle
+                // the cache already holds stays loaded.
                 AssetBundle tab = GetAssetBundle(abname, false);
                 textAsset = tab.LoadAsset<TextAsset>(sname);
-                tab.Unload(false);
+                if (ExistAssetBundle(temp) == null) tab.Unload(false);
             } else {
                 textAsset = ResManager.loadFromResources<TextAsset>(abname);
             }
@@ -347,8 +348,12 @@ namespace SimpleFramework.Manager {
                         yield return new WaitForEndOfFrame();
                     }
                     ab = acreq.assetBundle;
+                    // Another load of the same bundle may have cached it during the yields; a
+                    // second load of a loaded bundle gives null, so the cached one is used.
                     if (!bundles.ContainsKey(bundlename)) {
                         bundles.Add(bundlename, ab);
+                    } else {
+                        ab = bundles[bundlename];
                     }
                     if (finishfunc != null) {
                         finishfunc.Call(GameObject.Instantiate(ab.LoadAsset<GameObject>(sname)));
