@@ -107,17 +107,22 @@ public class ChatTests {
             ChatView view = NewChat(w, "ChatCtrl.InitYouMeSDK = function() end");
             w.Frames(1);
             view.OnSendMessageStatus(1, ErrorCode.Success);
-            view.OnLogin(ErrorCode.NotInit, "42");
-            w.Frames(3);
+            w.Frames(2);
             Assert.Equal("", Log());
-            view.OnLogin(ErrorCode.Success, "42");
+            view.OnLogin(ErrorCode.NotInit, "42");
             w.Frames(1);
             Assert.Equal("sent 0", Log());
             w.Frames(1);
             Assert.Equal("sent 0|login 1", Log());
-            view.OnLogout();
+            view.OnSendMessageStatus(2, ErrorCode.Success);
             w.Frames(2);
             Assert.Equal("sent 0|login 1", Log());
+            view.OnLogin(ErrorCode.Success, "42");
+            w.Frames(2);
+            Assert.Equal("sent 0|login 1|sent 0|login 0", Log());
+            view.OnLogout();
+            w.Frames(2);
+            Assert.Equal("sent 0|login 1|sent 0|login 0", Log());
         }
     }
 

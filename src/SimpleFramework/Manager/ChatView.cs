@@ -81,6 +81,8 @@ namespace SimpleFramework.Manager
                     ChatMessageObj cobj = callBackMessageList[0];
                     callBackMessageList.RemoveAt(0);
                     Util.CallMethod("ChatCtrl", cobj.funName,cobj);
+                    // A failed login result clears logined once it has reached Lua.
+                    if (cobj.funName == "PushYouMeSDKLoginSuc" && cobj.code != (int) ErrorCode.Success) logined = false;
                 }
             }
 
@@ -108,21 +110,13 @@ namespace SimpleFramework.Manager
         public void OnLogin(ErrorCode errorcode, string strYouMeID)
         {
             // logined is set before queuing so the login result can be delivered even on failure;
-            // it is cleared again right after when the code is not Success. That result stays
-            // queued until a later successful login.
+            // Update clears it again once a result that is not Success has been delivered.
             logined = true;
             
             ChatMessageObj cobj = new ChatMessageObj("PushYouMeSDKLoginSuc");
             
             cobj.code = (int) errorcode;
             OnChatMessageAdd(cobj);
-            if (errorcode != ErrorCode.Success)
-            {
-                logined = false;
-            }
-            else
-            {
-            }
         }
 
         public void OnLogout()
