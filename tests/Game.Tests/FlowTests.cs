@@ -130,7 +130,8 @@ public class FlowTests {
     public void J04_new_app_version_on_Android_downloads_the_package_and_installs_it() {
         using (Flow f = new Flow()) {
             World.Put(Path.Combine(f.Www, "game.apk"), new string('a', 3000));
-            World.Put(Path.Combine(f.Www, "platform/pelnelor_0/config.txt"), f.Server.Url + "/game.apk,2,1,1");
+            World.Put(Path.Combine(f.Www, "platform/pelnelor_0/config.txt"), f.Server.Url + "/game.apk,1.10,1,1");
+            AppConst.AppVersion = "1.9";
             f.Start();
             Assert.True(f.W.Until(() => f.Rec.Seen.Contains("UpdateAndroidGameVersion:18,0")));
             f.Click();
@@ -190,6 +191,16 @@ public class FlowTests {
             Assert.True(f.Inited(), string.Join("\n", f.W.Log));
             Assert.Equal("Inc = 1", File.ReadAllText(f.Data + "lua/Logic/Inc.lua"));
             Assert.Contains("25", f.Messages());
+        }
+        using (Flow f = new Flow()) {
+            World.Put(Path.Combine(f.Www, "version.txt"), "2|0");
+            World.Put(Path.Combine(f.Www, "source_version.txt"), "2");
+            File.Move(Path.Combine(f.Www, "Android"), Path.Combine(f.Www, "Android.moved"));
+            f.Start();
+            Assert.True(f.W.Until(() => f.Rec.Seen.Contains("NetworkClosed:11,2")), string.Join("\n", f.W.Log));
+            File.Move(Path.Combine(f.Www, "Android.moved"), Path.Combine(f.Www, "Android"));
+            f.Click();
+            Assert.True(f.Inited(), string.Join("\n", f.W.Log));
         }
     }
 

@@ -167,7 +167,7 @@ namespace SimpleFramework.Manager {
                 this.facade.SendMessageCommand("NetworkClosed", "10,1");
                 yield break;
             }
-            string vurl = AppConst.ResUrl + "platform/" + AppConst.GetUserPlatformName() + "_" + AppConst.UserSourceId + "/config.txt" + "?v=" + DateTime.Now.ToString("yyyymmddhhmmss");
+            string vurl = AppConst.ResUrl + "platform/" + AppConst.GetUserPlatformName() + "_" + AppConst.UserSourceId + "/config.txt" + "?v=" + DateTime.Now.ToString("yyyyMMddHHmmss");
             WWW www = new WWW(vurl);
             yield return www;
             if (www.error != null) {
@@ -177,7 +177,8 @@ namespace SimpleFramework.Manager {
                 string[] vparam = www.text.Split(',');
                 AppConst.PackageUrl = vparam[0].Trim(); //平台安装包路径
                 www.Dispose();
-                if (!AppConst.PackageUrl.Equals(string.Empty) && float.Parse(AppConst.AppVersion.Trim()) < float.Parse(vparam[1].Trim())) {
+                // Compared as version numbers, so 1.10 is newer than 1.9; ".0" lets a plain "1" parse.
+                if (!AppConst.PackageUrl.Equals(string.Empty) && new Version(AppConst.AppVersion.Trim() + ".0") < new Version(vparam[1].Trim() + ".0")) {
                     if (Application.platform == RuntimePlatform.Android && AppConst.PackageUrl.Trim().EndsWith(".apk")) {
                         if (File.Exists(apkSavePath)) {
                             StartInstallApk();
@@ -387,7 +388,7 @@ namespace SimpleFramework.Manager {
                     ResManager.externalDict = null;
                     ResManager.externalDict = new Dictionary<string, string>();
                     //比较版本信息 读取服务器版本文件
-                    string vurl = AppConst.ResUrl + "platform/" + AppConst.GetUserPlatformName() + "_" + AppConst.UserSourceId + "/" + AppConst.heroImgVersion + "?v=" + DateTime.Now.ToString("yyyymmddhhmmss");
+                    string vurl = AppConst.ResUrl + "platform/" + AppConst.GetUserPlatformName() + "_" + AppConst.UserSourceId + "/" + AppConst.heroImgVersion + "?v=" + DateTime.Now.ToString("yyyyMMddHHmmss");
                     WWW www = new WWW(vurl);
                     yield return www;
                     if (www.error != null) {
@@ -436,7 +437,7 @@ namespace SimpleFramework.Manager {
                 facade.SendMessageCommand("UpdateLoadProgress", "0");
                 string message = string.Empty;
                 foreach (KeyValuePair<string, long> pair in needDownloadFiles) {
-                    string random = DateTime.Now.ToString("yyyymmddhhmmss");
+                    string random = DateTime.Now.ToString("yyyyMMddHHmmss");
                     string localfile = (Util.DataPath + pair.Key).Trim();
                     if (!IsInsideDataPath(localfile)) {
                         Util.LogError("文件路径不在数据目录内: " + pair.Key);
@@ -487,7 +488,7 @@ namespace SimpleFramework.Manager {
             facade.SendMessageCommand("UpdateMessage", "3");
             facade.SendMessageCommand("UpdateLoadProgress", "0");
             yield return new WaitForEndOfFrame();
-            string random = DateTime.Now.ToString("yyyymmddhhmmss");
+            string random = DateTime.Now.ToString("yyyyMMddHHmmss");
             string vurl = AppConst.ResUrl + "version.txt" + "?v=" + random;
             WWW www = new WWW(vurl);
             yield return www;
@@ -533,7 +534,7 @@ namespace SimpleFramework.Manager {
                 if (!oldRVCode.Equals(AppConst.ResVersion)) {
                     hasUpdateManifest = true;
                 }
-                string newVerUrl = AppConst.ResUrl + AppConst.sourceVersion + "?v=" + DateTime.Now.ToString("yyyymmddhhmmss");
+                string newVerUrl = AppConst.ResUrl + AppConst.sourceVersion + "?v=" + DateTime.Now.ToString("yyyyMMddHHmmss");
                 WWW www = new WWW(newVerUrl);
                 yield return www;
                 if (www.error != null) {
@@ -574,7 +575,7 @@ namespace SimpleFramework.Manager {
                     if (!oldSsvArr[0].Equals(AppConst.StorySoundVersionCode)) {
                         hasUpdateManifest = true;
                     }
-                    string newSsvUrl = AppConst.ResUrl + AppConst.storySoundVersion + "?v=" + DateTime.Now.ToString("yyyymmddhhmmss");
+                    string newSsvUrl = AppConst.ResUrl + AppConst.storySoundVersion + "?v=" + DateTime.Now.ToString("yyyyMMddHHmmss");
                     WWW www = new WWW(newSsvUrl);
                     yield return www;
                     if (www.error != null) {
@@ -602,7 +603,14 @@ namespace SimpleFramework.Manager {
             if (hasUpdateManifest) {
                 string newAPUrl = AppConst.ResUrl + AppConst.GetPlatformName();
                 HttpWebRequest application = (HttpWebRequest)WebRequest.Create(newAPUrl);
-                long newAPLength = application.GetResponse().ContentLength;
+                long newAPLength;
+                try {
+                    using (WebResponse response = application.GetResponse()) newAPLength = response.ContentLength;
+                } catch (WebException e) {
+                    Util.LogError(newAPUrl + ">>文件下载失败：" + e.Message);
+                    this.facade.SendMessageCommand("NetworkClosed", "11,2");
+                    yield break;
+                }
                 updateSize += newAPLength;
                 needDownloadFiles[AppConst.GetPlatformName()] = newAPLength;
             }
@@ -630,7 +638,7 @@ namespace SimpleFramework.Manager {
                 facade.SendMessageCommand("UpdateLoadProgress", "0");
                 string message = string.Empty;
                 foreach (KeyValuePair<string, long> pair in needDownloadFiles) {
-                    string random = DateTime.Now.ToString("yyyymmddhhmmss");
+                    string random = DateTime.Now.ToString("yyyyMMddHHmmss");
                     string localfile = (Util.DataPath + pair.Key).Trim();
                     if (!IsInsideDataPath(localfile)) {
                         Util.LogError("文件路径不在数据目录内: " + pair.Key);
