@@ -313,7 +313,8 @@ namespace SimpleFramework.Manager {
                 AssetBundle tab = GetAssetBundle(abname);
                 audio = GameObject.Instantiate(tab.LoadAsset<GameObject>(sname));
             } else {
-                audio = GameObject.Instantiate(ResManager.loadFromResources<GameObject>(abname));
+                GameObject prefab = ResManager.loadFromResources<GameObject>(abname);
+                if (prefab != null) audio = GameObject.Instantiate(prefab);
             }
             if (audio != null) {
                 audio.name = sname;
@@ -511,11 +512,12 @@ namespace SimpleFramework.Manager {
 
         IEnumerator OnDownloadStorySoundVersionFile() {
             // A time-based query string keeps the request from being answered out of a cache.
-            string vurl = AppConst.ResUrl + AppConst.storySoundVersion + "?v=" + System.DateTime.Now.ToString("yyyymmddhhmmss");
+            string vurl = AppConst.ResUrl + AppConst.storySoundVersion + "?v=" + System.DateTime.Now.ToString("yyyyMMddHHmmss");
             WWW www = new WWW(vurl);
             yield return www;
             if (www.error != null) {
                 Util.LogError(vurl + ">>文件下载失败：" + www.error);
+                www.Dispose();
                 // "MainCtrl" is notified on both failure and success so the flow continues either
                 // way.
                 Util.CallMethod("MainCtrl", "DoHandlePartSoundOver");
@@ -540,6 +542,7 @@ namespace SimpleFramework.Manager {
                 HttpWReq.Method = "HEAD";
                 HttpWebResponse HttpWResp = HttpWReq.GetResponse() as HttpWebResponse;
                 len = HttpWResp.ContentLength;
+                HttpWResp.Close();
             } catch (Exception) {
                 Util.LogError("获取下载文件的大小失败>>>");
             }
