@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using System.Linq;
 using SimpleFramework;
 using SimpleFramework.Manager;
@@ -30,7 +31,7 @@ public class EffectTests {
             Assert.InRange(ys.Min(), 0.9349f, 0.9351f);
 
             GameObject center = new GameObject("Center");
-            center.transform.position = new Vector3(-143.8f, 0, 74.2f);
+            center.transform.position = new Vector3(-144f, 0, 80f);
             PKCameraUlt cam = Make<PKCameraUlt>("Camera", new Vector3(-148.5f, 11.5f, 77.5f));
             cam.obj = center;
             bool sawOrbit = false;
@@ -72,13 +73,17 @@ public class EffectTests {
             shadow.transform.Find("mesh").gameObject.AddComponent<SkinnedMeshRenderer>();
             shadow.spacing = 2;
             shadow.maxSize = 3;
+            List<Mesh> meshes = new List<Mesh>();
             for (int i = 0; i < 20; i++) {
                 shadow.transform.position = new Vector3(i, 0, 0);
                 w.Frames(1);
+                meshes.AddRange(parent.GetComponentsInChildren<MeshFilter>().Select(f => f.mesh).Where(m => !meshes.Contains(m)));
             }
             Assert.Equal(1 + 3, parent.transform.childCount);
+            Assert.Equal(6, meshes.Count(m => m == null));
             w.Frames(5);
             Assert.Equal(1, parent.transform.childCount);
+            Assert.All(meshes, m => Assert.True(m == null));
 
             Material shared = new Material((Shader)null);
             MeshRenderer mesh = Make<MeshRenderer>("Mesh");

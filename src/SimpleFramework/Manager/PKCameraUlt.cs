@@ -15,6 +15,7 @@ namespace SimpleFramework.Manager
         public bool bool0;
         public bool bool1;
         public bool bool2;
+        float turned;                               //环绕已转过的角度
 
         // Use this for initialization
         void Start()
@@ -52,17 +53,13 @@ namespace SimpleFramework.Manager
             if (bool1)
             {
 
-                // Orbits obj at 450 degrees per second until the truncated local position, nudged
-                // by one of two fixed offsets, equals pos; if no frame lands on a match the orbit
-                // never ends.
+                // Orbits obj at 450 degrees per second for one full turn, which brings the camera
+                // back round to pos.
                 transform.RotateAround(obj.transform.position, Vector3.up, deltaTime * 450f);
-                int x = (int)transform.localPosition.x;
-                int y = (int)transform.localPosition.y;
-                int z = (int)transform.localPosition.z;
-                Vector3 a = new Vector3(x - 1, y, z);
-                Vector3 b = new Vector3(x, y + 0.5f, z - 1);
-                if (a == pos||b==pos)
+                turned += deltaTime * 450f;
+                if (turned >= 360f)
                 {
+                    turned = 0;
                     bool1 = false;
                     bool2 = true;
                 }

@@ -95,7 +95,10 @@ namespace SimpleFramework.Manager {
                     // Keys only ever increase, so Add never meets a duplicate.
                     this.ht.Add(this.frameIndex, newObj);
                     // Adding copy n drops copy n - maxSize, keeping at most maxSize alive.
+                    // The baked mesh is not destroyed with its copy, so each copy's mesh is
+                    // destroyed with it.
                     if (this.ht.Contains(this.frameIndex - maxSize)) {
+                        Destroy(((GameObject)this.ht[this.frameIndex - maxSize]).GetComponent<MeshFilter>().mesh);
                         Destroy((GameObject)this.ht[this.frameIndex - maxSize]);
                         this.ht.Remove(this.frameIndex - this.maxSize);
                     }
@@ -108,6 +111,7 @@ namespace SimpleFramework.Manager {
                 // When idle, one copy is destroyed per frame, so the trail clears over at most
                 // maxSize frames.
                 foreach (DictionaryEntry item in this.ht) {
+                    Destroy(((GameObject)item.Value).GetComponent<MeshFilter>().mesh);
                     Destroy((GameObject)item.Value);
                     this.ht.Remove(item.Key);
                     // Leaves before the enumerator advances; a Hashtable enumerator throws once
