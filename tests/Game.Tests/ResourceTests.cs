@@ -159,6 +159,8 @@ public class ResourceTests {
             World.Put(data + "prefabs/com/bag.unity3d", World.ZipBytes("Bag.prefab", ""));
             World.Put(data + "prefabs/module/shopmodule.unity3d", World.ZipBytes("ShopModule.prefab", ""));
             World.Put(data + "prefabs/other/bag/item.unity3d", World.ZipBytes("Item.prefab", ""));
+            World.Put(data + "prefabs/other/bag/empty.unity3d", World.ZipBytes("Other.prefab", ""));
+            World.Put(data + "prefabs/module/emptymodule.unity3d", World.ZipBytes("Other.prefab", ""));
             Facade.Instance.AddManager<ResourceManager>("ResourceManager").Initialize();
             PanelManager panels = Facade.Instance.AddManager<PanelManager>("PanelManager");
             LuaScriptMgr lua = w.Lua("made = {} function Made(go) made[#made + 1] = go end");
@@ -166,10 +168,13 @@ public class ResourceTests {
             panels.CreateModulePrefab("Shop", true, lua.lua.GetFunction("Made"));
             panels.CreateOtherPrefab("bag/Item", lua.lua.GetFunction("Made"));
             panels.CreateComPrefab("Nope", lua.lua.GetFunction("Made"));
+            panels.CreateOtherPrefab("bag/Empty", lua.lua.GetFunction("Made"));
+            panels.CreateModulePrefab("Empty", true, lua.lua.GetFunction("Made"));
             object[] made = lua.lua.DoString("return table.unpack(made)");
             Assert.Equal(new[] { "Bag", "ShopModule", "Item" }, System.Array.ConvertAll(made, o => ((GameObject)o).name));
             Assert.NotNull(GameObject.Find("Bag").GetComponent<LuaBehaviour>());
             Assert.True(w.Logged("Not Fund>>>>>prefabs/com/Nope"));
+            Assert.True(w.Logged("Not Fund>>>>>prefabs/other/bag/Empty") && w.Logged("Not Fund>>>>>prefabs/module/EmptyModule"));
             Assert.NotNull(panels.GetComPrefab("Bag").GetComponent<LuaBehaviour>());
             GameObject missing = panels.GetOtherPrefab("x/Missing");
             Assert.Equal("Missing", missing.name);

@@ -148,9 +148,12 @@ namespace SimpleFramework.Manager
             if (bundle != null)
             {
                 GameObject prefab = bundle.LoadAsset<GameObject>(name);
-                itemLoder = GameObject.Instantiate(prefab);
-                if (hasViewModule)
-                    itemLoder.AddComponent<LuaBehaviour>().OnInit(fullPath, bundle);
+                if (prefab != null)
+                {
+                    itemLoder = GameObject.Instantiate(prefab);
+                    if (hasViewModule)
+                        itemLoder.AddComponent<LuaBehaviour>().OnInit(fullPath, bundle);
+                }
                 prefab = null;
             }
             if (itemLoder != null)
@@ -187,9 +190,12 @@ namespace SimpleFramework.Manager
             if (bundle != null)
             {
                 GameObject prefab = bundle.LoadAsset<GameObject>(nameStr);
-                itemLoder = GameObject.Instantiate(prefab);
-                // Modules always get a LuaBehaviour; there is no hasViewModule option here.
-                itemLoder.AddComponent<LuaBehaviour>().OnInit(fullPath, bundle);
+                if (prefab != null)
+                {
+                    itemLoder = GameObject.Instantiate(prefab);
+                    // Modules always get a LuaBehaviour; there is no hasViewModule option here.
+                    itemLoder.AddComponent<LuaBehaviour>().OnInit(fullPath, bundle);
+                }
                 prefab = null;
             }
             if (itemLoder != null)
