@@ -156,9 +156,9 @@ namespace SimpleFramework
 				if (i < count)
 				{//将子节点重新定位，刷新数据
 					this.UpdateItemData(t, datas[i]);
-					// Vertical rows run downward. With itemSize 100, row 3 sits at y -300, which
-					// UpdateItem reads back as datas[3].
-					t.localPosition = mHorizontal2 ? new Vector3(i * itemSize, 0f, 0f) : new Vector3(0f, -i * itemSize, 0f);
+					// Rows run downward, or leftward in a horizontal list. With itemSize 100, row 3
+					// sits at y (or x) -300, which UpdateItem reads back as datas[3].
+					t.localPosition = mHorizontal2 ? new Vector3(-i * itemSize, 0f, 0f) : new Vector3(0f, -i * itemSize, 0f);
 					t.gameObject.SetActive(true);
 				}
 				else

@@ -116,6 +116,20 @@ public class UiTests {
             Assert.Equal(-700f, grid.transform.GetChild(2).localPosition.y);
             Assert.Equal("e7", lua.lua["Rows.last"]);
             Assert.Equal(1.0, lua.lua["Rows.ended"]);
+
+            panel.GetComponent<UIScrollView>().movement = UIScrollView.Movement.Horizontal;
+            panel.GetComponent<UIPanel>().clipOffset = Vector2.zero;
+            GameObject across = new GameObject("Across");
+            across.transform.SetParent(panel.transform, false);
+            Object.Instantiate(item).transform.SetParent(across.transform, false);
+            Object.Destroy(grid);
+            wrap = across.AddComponent<UtilWrapContent>();
+            w.Frames(1);
+            wrap.SetDataObjs(Enumerable.Range(0, 8).Select(i => (object)("h" + i)).ToList());
+            w.Frames(1);
+            panel.GetComponent<UIPanel>().clipOffset = new Vector2(-300, 0);
+            w.Frames(1);
+            Assert.Equal("h5", lua.lua["Rows.last"]);
         }
     }
 
