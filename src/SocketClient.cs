@@ -143,6 +143,13 @@ public class SocketClient
 				Util.LogError("接收消息错误：" + ex);
 				return -1;
 			}
+			// A failed receive reports its error here, not by throwing; its buffer holds no data.
+			if (errorCode != SocketError.Success)
+			{
+				Util.LogError("接收消息错误：" + errorCode);
+				DispatchEvent(102);
+				return -1;
+			}
 
 			ReceiveProto(countNum, buffer);
 		}
@@ -282,7 +289,7 @@ public class SocketClient
 		ByteBuffer ms = new ByteBuffer( bf.ToBytes());
 		bf.Close();
 		// The first int of the caller's buffer is the service id. The rest is the body.
-		serviceId = ms.ReadInt();//header
+		int serviceId = ms.ReadInt();//header
 		byte[] bodyData = ms.ReadBytes();//body
 
 		Send(bodyData, serviceId);
@@ -389,7 +396,8 @@ public class SocketClient
 
 	public void OnRemove()
     {
-        if (thread != null && thread.ThreadState == ThreadState.Running)
+        // Aborted while it sleeps between polls too, so it never reads the next socket.
+        if (thread != null && thread.IsAlive)
         {
 			thread.Abort();
 		}

@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.IO;
 using System.Linq;
 using System.Reflection;
+using System.Threading;
 using SimpleFramework;
 using SimpleFramework.Manager;
 using Xunit;
@@ -58,9 +59,13 @@ public class NetworkTests {
             Assert.Equal(0, back.ReadInt());
             Assert.Equal(1001, back.ReadInt());
             Assert.Equal(new byte[] { 7, 8, 9 }, back.ReadBytes());
-            net.Unload();
             SocketClient client = (SocketClient)typeof(NetworkManager).GetField("socket", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(net);
+            Thread reader = (Thread)typeof(SocketClient).GetField("thread", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(client);
+            net.Unload();
             Assert.False(client.isConnected());
+            net.OnInit();
+            Assert.True(reader.Join(5000), "the old receive thread reads the new socket");
+            Assert.True(client.isConnected());
         }
     }
 
