@@ -52,6 +52,8 @@ namespace SimpleFramework
 		private void ResetData() {
             timeStamp = 0.05f;
             msgTxt = string.Empty;
+            // A callback still pending from the previous line is released.
+            if (finishBack != null) finishBack.Dispose();
             finishBack = null;
             isOver = false;
             wordTxt = null;

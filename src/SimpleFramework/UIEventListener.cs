@@ -67,7 +67,8 @@ namespace SimpleFramework
         /// <param name="luafunc"></param>
         public void AddLongPressEvent(LuaFunction luafunc)
         {
-            // Only one callback is kept; a later call replaces the earlier one.
+            // Only one callback is kept; a later call releases and replaces the earlier one.
+            if (this.callback != null) this.callback.Dispose();
             this.callback = luafunc;
         }
 
