@@ -81,6 +81,8 @@ public class SocketClient
         if (socket.Connected)
         {
 			readHead = false;
+			// Bytes of a frame the last connection left unfinished are dropped.
+			tempData = null;
 
 			if (thread == null)
             {

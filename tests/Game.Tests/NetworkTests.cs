@@ -61,11 +61,16 @@ public class NetworkTests {
             Assert.Equal(new byte[] { 7, 8, 9 }, back.ReadBytes());
             SocketClient client = (SocketClient)typeof(NetworkManager).GetField("socket", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(net);
             Thread reader = (Thread)typeof(SocketClient).GetField("thread", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(client);
+            typeof(SocketClient).GetMethod("ReceiveProto", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(client, new object[] { 5, new byte[5] });
             net.Unload();
             Assert.False(client.isConnected());
             net.OnInit();
             Assert.True(reader.Join(5000), "the old receive thread reads the new socket");
-            Assert.True(client.isConnected());
+            msg = new ByteBuffer();
+            msg.WriteInt(1002);
+            msg.WriteBytes(new byte[] { 1 });
+            net.SendMessage(msg);
+            Assert.True(w.Until(() => Ids(w).Contains(1002)), "a frame cut off by the old connection is put before the new one");
         }
     }
 
