@@ -106,22 +106,20 @@ public class SimpleFramework_AppConstWrap
 	{
 		// The Lua stack height equals the number of arguments passed. A colon-style call such as
 		// AppConst:New() counts the table as one argument and is rejected.
-		int num = LuaDLL.lua_gettop(L);
-		int result;
-		if (num == 0)
+		int count = LuaDLL.lua_gettop(L);
+		if (count == 0)
 		{
 			AppConst o = new AppConst();
 			LuaScriptMgr.PushObject(L, o);
-			result = 1;
+			return 1;
 		}
 		else
 		{
-			// luaL_error raises a Lua error and does not return normally, so the result set below
+			// luaL_error raises a Lua error and does not return normally, so the return below
 			// is only a formal value for the compiler.
 			LuaDLL.luaL_error(L, "invalid arguments to method: SimpleFramework.AppConst.New");
-			result = 0;
 		}
-		return result;
+		return 0;
 	}
 
 	/// <summary>
@@ -136,21 +134,19 @@ public class SimpleFramework_AppConstWrap
 	}
 
 	/// <summary>
-	/// The following mode and feature flags push literal values rather than reading AppConst.
-	/// Changing the matching constants in AppConst has no effect on what Lua sees until these
-	/// literals change too.
+	/// The following mode and feature flags are AppConst constants, fixed when the game is built.
 	/// </summary>
 	[MonoPInvokeCallback(typeof(LuaCSFunction))]
 	private static int get_DebugMode(IntPtr L)
 	{
-		LuaScriptMgr.Push(L, false);
+		LuaScriptMgr.Push(L, AppConst.DebugMode);
 		return 1;
 	}
 
 	[MonoPInvokeCallback(typeof(LuaCSFunction))]
 	private static int get_DemoMode(IntPtr L)
 	{
-		LuaScriptMgr.Push(L, false);
+		LuaScriptMgr.Push(L, AppConst.DemoMode);
 		return 1;
 	}
 
@@ -248,92 +244,91 @@ public class SimpleFramework_AppConstWrap
 	[MonoPInvokeCallback(typeof(LuaCSFunction))]
 	private static int get_ExampleMode(IntPtr L)
 	{
-		LuaScriptMgr.Push(L, false);
+		LuaScriptMgr.Push(L, AppConst.ExampleMode);
 		return 1;
 	}
 
 	[MonoPInvokeCallback(typeof(LuaCSFunction))]
 	private static int get_AutoWrapMode(IntPtr L)
 	{
-		LuaScriptMgr.Push(L, true);
+		LuaScriptMgr.Push(L, AppConst.AutoWrapMode);
 		return 1;
 	}
 
 	[MonoPInvokeCallback(typeof(LuaCSFunction))]
 	private static int get_UsePbc(IntPtr L)
 	{
-		LuaScriptMgr.Push(L, false);
+		LuaScriptMgr.Push(L, AppConst.UsePbc);
 		return 1;
 	}
 
 	[MonoPInvokeCallback(typeof(LuaCSFunction))]
 	private static int get_UseLpeg(IntPtr L)
 	{
-		LuaScriptMgr.Push(L, false);
+		LuaScriptMgr.Push(L, AppConst.UseLpeg);
 		return 1;
 	}
 
 	[MonoPInvokeCallback(typeof(LuaCSFunction))]
 	private static int get_UsePbLua(IntPtr L)
 	{
-		LuaScriptMgr.Push(L, true);
+		LuaScriptMgr.Push(L, AppConst.UsePbLua);
 		return 1;
 	}
 
 	[MonoPInvokeCallback(typeof(LuaCSFunction))]
 	private static int get_UseCJson(IntPtr L)
 	{
-		LuaScriptMgr.Push(L, true);
+		LuaScriptMgr.Push(L, AppConst.UseCJson);
 		return 1;
 	}
 
 	[MonoPInvokeCallback(typeof(LuaCSFunction))]
 	private static int get_UseSproto(IntPtr L)
 	{
-		LuaScriptMgr.Push(L, false);
+		LuaScriptMgr.Push(L, AppConst.UseSproto);
 		return 1;
 	}
 
 	[MonoPInvokeCallback(typeof(LuaCSFunction))]
 	private static int get_LuaEncode(IntPtr L)
 	{
-		LuaScriptMgr.Push(L, true);
+		LuaScriptMgr.Push(L, AppConst.LuaEncode);
 		return 1;
 	}
 
 	/// <summary>
-	/// TimerInterval and GameFrameRate are fixed literals, 1 and 30. Scripts cannot override them
+	/// TimerInterval and GameFrameRate are constants, 1 and 30. Scripts cannot override them
 	/// because they have no setter.
 	/// </summary>
 	[MonoPInvokeCallback(typeof(LuaCSFunction))]
 	private static int get_TimerInterval(IntPtr L)
 	{
-		LuaScriptMgr.Push(L, 1);
+		LuaScriptMgr.Push(L, AppConst.TimerInterval);
 		return 1;
 	}
 
 	[MonoPInvokeCallback(typeof(LuaCSFunction))]
 	private static int get_GameFrameRate(IntPtr L)
 	{
-		LuaScriptMgr.Push(L, 30);
+		LuaScriptMgr.Push(L, AppConst.GameFrameRate);
 		return 1;
 	}
 
 	/// <summary>
-	/// 0x470 is 1136 and 0x280 is 640, so scripts see a 1136 by 640 design size. Keep this
-	/// consistent with any layout code that uses the same size.
+	/// Scripts see the 1136 by 640 design size that the layout code uses.
 	/// </summary>
 	[MonoPInvokeCallback(typeof(LuaCSFunction))]
 	private static int get_GameWidth(IntPtr L)
 	{
-		LuaScriptMgr.Push(L, 0x470);
+		LuaScriptMgr.Push(L, AppConst.GameWidth);
 		return 1;
 	}
 
 	[MonoPInvokeCallback(typeof(LuaCSFunction))]
 	private static int get_GameHeight(IntPtr L)
 	{
-		LuaScriptMgr.Push(L, 0x280);
+		LuaScriptMgr.Push(L, AppConst.GameHeight);
 		return 1;
 	}
 
@@ -344,21 +339,21 @@ public class SimpleFramework_AppConstWrap
 	[MonoPInvokeCallback(typeof(LuaCSFunction))]
 	private static int get_AppName(IntPtr L)
 	{
-		LuaScriptMgr.Push(L, "PelneLor");
+		LuaScriptMgr.Push(L, AppConst.AppName);
 		return 1;
 	}
 
 	[MonoPInvokeCallback(typeof(LuaCSFunction))]
 	private static int get_AppPrefix(IntPtr L)
 	{
-		LuaScriptMgr.Push(L, "PelneLor_");
+		LuaScriptMgr.Push(L, AppConst.AppPrefix);
 		return 1;
 	}
 
 	[MonoPInvokeCallback(typeof(LuaCSFunction))]
 	private static int get_ExtName(IntPtr L)
 	{
-		LuaScriptMgr.Push(L, ".unity3d");
+		LuaScriptMgr.Push(L, AppConst.ExtName);
 		return 1;
 	}
 
@@ -369,14 +364,14 @@ public class SimpleFramework_AppConstWrap
 	[MonoPInvokeCallback(typeof(LuaCSFunction))]
 	private static int get_SoundBgSwitch(IntPtr L)
 	{
-		LuaScriptMgr.Push(L, "bgsound");
+		LuaScriptMgr.Push(L, AppConst.SoundBgSwitch);
 		return 1;
 	}
 
 	[MonoPInvokeCallback(typeof(LuaCSFunction))]
 	private static int get_SoundEffectSwitch(IntPtr L)
 	{
-		LuaScriptMgr.Push(L, "effectsound");
+		LuaScriptMgr.Push(L, AppConst.SoundEffectSwitch);
 		return 1;
 	}
 
