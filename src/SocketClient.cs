@@ -38,8 +38,7 @@ public class SocketClient
 
 	public void SendConnect()
 	{
-		bool bConnect = isConnected();
-		if (bConnect == true)
+		if (isConnected())
 		{
 			return;
 		}
@@ -58,7 +57,7 @@ public class SocketClient
 		catch(Exception ex)
 		{
 			Util.LogError("Fail>>SocketClient Connect:" + ex);
-			DispatchEvent(102);
+			DispatchEvent(Protocal.Exception);
 		}
 	}
 
@@ -91,7 +90,7 @@ public class SocketClient
 		}
 
 		// Raised even when the socket did not connect.
-		DispatchEvent(101);
+		DispatchEvent(Protocal.Connect);
 	}
 
     public void DispatchEvent(int protocal)
@@ -149,7 +148,7 @@ public class SocketClient
 			if (errorCode != SocketError.Success)
 			{
 				Util.LogError("接收消息错误：" + errorCode);
-				DispatchEvent(102);
+				DispatchEvent(Protocal.Exception);
 				return -1;
 			}
 
@@ -194,20 +193,20 @@ public class SocketClient
 		int offset = 0;
 		//4
 		bodyLength = readInt32(receiveData, offset);
-		offset += 4;
+		offset += BODY_LEN;
 
 		//4
 		int requestId = readInt32(receiveData, offset);
-		offset += 4;
+		offset += MSG_ID_LEN;
 		//4
 		this.serviceId = readInt32(receiveData, offset);
-		offset += 4;
+		offset += SERVICE_ID_LEN;
 		//4
 		this.statusCode = readInt32(receiveData, offset);
-		offset += 4;
+		offset += STATE_CODE_LEN;
 		//1
 		this.isZip = readBools(receiveData, offset);
-		offset += 1;
+		offset += ZIP_LEN;
 
 		// A negative length cannot be framed, so everything buffered is dropped rather than kept.
 		if (bodyLength < 0)
@@ -343,7 +342,7 @@ public class SocketClient
 			else
 			{
 				Util.LogError("Fail>>SocketClient ReallySend:>>serviceId==" + serviceId);
-				DispatchEvent(102);
+				DispatchEvent(Protocal.Exception);
 			}
 		}
 		catch (ObjectDisposedException ex)
@@ -353,7 +352,7 @@ public class SocketClient
 		catch (SocketException ex)
 		{
 			Util.LogError("Fail>>SocketClient ReallySend:SocketException>>serviceId==" + serviceId + "   errorMsg>>" + ex);
-			DispatchEvent(102);
+			DispatchEvent(Protocal.Exception);
 		}
 	}
 
@@ -374,7 +373,7 @@ public class SocketClient
 		catch (SocketException ex)
 		{
 			Util.LogError("Fail>>SocketClient SendCallback:SocketException>>" + ex);
-			DispatchEvent(102);
+			DispatchEvent(Protocal.Exception);
 		}
 	}
     /// <summary>
@@ -383,7 +382,7 @@ public class SocketClient
     /// </summary>
     public AddressFamily getAddressFamily(string host)
     {
-		IPAddress[] address = (Dns.GetHostAddresses(host));
+		IPAddress[] address = Dns.GetHostAddresses(host);
 		if(address!=null &&  address.Length >0)
         {
 			Util.LogWarning("getAddressFamily AddressFamily: " + address[0].AddressFamily);

@@ -49,13 +49,13 @@ public class World : IDisposable {
         return mgr;
     }
 
-    public void Frames(int n) { for (int i = 0; i < n; i++) PlayerLoop.RunFrame(1f / 30f); }
+    public void Frames(int n) { for (int i = 0; i < n; i++) PlayerLoop.RunFrame(1f / SimpleFramework.AppConst.GameFrameRate); }
 
     /// <summary>Runs frames until done, pausing briefly for threads and sockets; bounded by frames.</summary>
     public bool Until(Func<bool> done, int maxFrames = 1500) {
         for (int i = 0; i < maxFrames; i++) {
             if (done()) return true;
-            PlayerLoop.RunFrame(1f / 30f);
+            PlayerLoop.RunFrame(1f / SimpleFramework.AppConst.GameFrameRate);
             Thread.Sleep(4);
         }
         return done();

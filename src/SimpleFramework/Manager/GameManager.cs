@@ -114,7 +114,7 @@ namespace SimpleFramework.Manager {
         void Init() {
             DontDestroyOnLoad(gameObject);  //防止销毁自己
             Screen.sleepTimeout = SleepTimeout.NeverSleep;
-            Application.targetFrameRate = 30;
+            Application.targetFrameRate = AppConst.GameFrameRate;
             StartCoroutine(ReadAddressConfig());
         }
 
@@ -762,7 +762,7 @@ namespace SimpleFramework.Manager {
             if (ao.isDone) {
                 AppConst.UserDeviceUniqueId = SystemInfo.deviceUniqueIdentifier;
                 AppConst.UserDeviceName = SystemInfo.deviceModel;
-                Util.AdaptiveUI(GameObject.FindObjectOfType<UIRoot>(), 1136, 640);
+                Util.AdaptiveUI(GameObject.FindObjectOfType<UIRoot>(), AppConst.GameWidth, AppConst.GameHeight);
                 NetManager.OnInit();     //启动网络连接
                 CallMethod("OnInitOK");   //初始化完成
             }
