@@ -83,7 +83,7 @@ namespace SimpleFramework.Manager
         /// <param name="volume">背景音量</param>  
         public AudioClip PlayBackSound(string fname,float volume)
         {
-            if (!GetSoundSwitch("bgsound"))
+            if (!GetSoundSwitch(AppConst.SoundBgSwitch))
                 return null;
             AudioClip mClip = LoadAudioClip(fname);
             if (mClip != null)
@@ -116,7 +116,7 @@ namespace SimpleFramework.Manager
         public void PlayEffectSound(string path)
         {
             // Nothing plays until SetEffectAudioSource has supplied a source.
-            if (!GetSoundSwitch("effectsound"))
+            if (!GetSoundSwitch(AppConst.SoundEffectSwitch))
                 return;
             if (eftSouce != null)
             {
@@ -127,7 +127,7 @@ namespace SimpleFramework.Manager
 
         public void PlayHeroVoice(AudioSource audio,string path)
         {
-            if (!GetSoundSwitch("effectsound"))
+            if (!GetSoundSwitch(AppConst.SoundEffectSwitch))
                 return;
             if (audio != null)
             {
@@ -179,7 +179,7 @@ namespace SimpleFramework.Manager
         /// </summary>
         public AudioClip PlayStoryAudio(AudioSource storyAudio,string audioPath)
         {
-            if (!GetSoundSwitch("effectsound"))
+            if (!GetSoundSwitch(AppConst.SoundEffectSwitch))
                 return null;
             AudioClip _clip = ResManager.LoadResourceMusic(audioPath, audioPath.Substring(audioPath.LastIndexOf("/") + 1));
             if (_clip != null)

@@ -131,8 +131,8 @@ namespace SimpleFramework.Manager {
         /// is cached, so each call reads the file again. Throws if the file is not in DataPath.
         /// </summary>
         AssetBundle LoadAssetBundle(string abname, bool isSave) {
-            if (!abname.EndsWith(".unity3d")) {
-                abname += ".unity3d";
+            if (!abname.EndsWith(AppConst.ExtName)) {
+                abname += AppConst.ExtName;
             }
             AssetBundle bundle = null;
             if (!bundles.ContainsKey(abname)) {
@@ -269,7 +269,7 @@ namespace SimpleFramework.Manager {
         //从本地获取资源
         public string LoadResourceConfig(string abname, string sname) {
             TextAsset textAsset = null;
-            string temp = (abname + ".unity3d").ToLower();
+            string temp = (abname + AppConst.ExtName).ToLower();
             if (ResManager.ExistABinCache(temp)) {
                 // Not cached, and unloaded right after, because only the text is kept; a bundle
                 // the cache already holds stays loaded.
@@ -293,7 +293,7 @@ namespace SimpleFramework.Manager {
 
         public AudioClip LoadResourceMusic(string abname, string sname) {
             AudioClip audio = null;
-            string temp = (abname + ".unity3d").ToLower();
+            string temp = (abname + AppConst.ExtName).ToLower();
             if (ResManager.ExistABinCache(temp)) {
                 // Cached and left loaded, because the returned clip stays in use.
                 AssetBundle tab = GetAssetBundle(abname);
@@ -308,7 +308,7 @@ namespace SimpleFramework.Manager {
         //从本地加载prefab
         public GameObject LoadResourcePrefab(string abname, string sname) {
             GameObject audio = null;
-            string temp = (abname + ".unity3d").ToLower();
+            string temp = (abname + AppConst.ExtName).ToLower();
             if (ResManager.ExistABinCache(temp)) {
                 AssetBundle tab = GetAssetBundle(abname);
                 audio = GameObject.Instantiate(tab.LoadAsset<GameObject>(sname));
@@ -330,7 +330,7 @@ namespace SimpleFramework.Manager {
         /// Reports progress to loadfunc each frame, then passes a new instance to finishfunc.
         /// </summary>
         IEnumerator LoadResourceAsync(string abname, string sname, LuaFunction finishfunc, LuaFunction loadfunc) {
-            string bundlename = (abname + ".unity3d").ToLower();
+            string bundlename = (abname + AppConst.ExtName).ToLower();
             if (ExistABinCache(bundlename)) {
                 AssetBundle ab = null;
                 if (bundles != null && bundles.ContainsKey(bundlename)) {
@@ -551,8 +551,8 @@ namespace SimpleFramework.Manager {
 
         public void ClearAssetBundleWithName(string abname) {
             abname = abname.ToLower();
-            if (!abname.EndsWith(".unity3d")) {
-                abname += ".unity3d";
+            if (!abname.EndsWith(AppConst.ExtName)) {
+                abname += AppConst.ExtName;
             }
             AssetBundle bundle = null;
             if (bundles.ContainsKey(abname)) {
