@@ -25,7 +25,7 @@ namespace SimpleFramework {
         void Run(string url, string file, Action callBack) {
             try {
                 Directory.CreateDirectory(Path.GetDirectoryName(file));
-                HttpWebRequest request = (HttpWebRequest)WebRequest.Create(url);
+                WebRequest request = WebRequest.Create(url);
                 using (WebResponse response = request.GetResponse())
                 using (Stream input = response.GetResponseStream())
                 using (FileStream output = new FileStream(file, FileMode.Create)) {

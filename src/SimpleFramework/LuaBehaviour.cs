@@ -321,10 +321,10 @@ namespace SimpleFramework {
 						bundles.Add(abname,ab);
 					}
 				}
-				item = Instantiate(ab.LoadAsset<GameObject>(sname)) as GameObject;		
+				item = Instantiate(ab.LoadAsset<GameObject>(sname));		
 			} else {
 				
-				item = Instantiate(ResManager.loadFromResources<GameObject>(abname)) as GameObject;				
+				item = Instantiate(ResManager.loadFromResources<GameObject>(abname));				
 			}	
 			// Renamed to sname on both paths, including Resources, where sname plays no part in
 			// the lookup.
@@ -356,7 +356,7 @@ namespace SimpleFramework {
 				AssetBundle ab=null;				
 				if (bundles!=null && bundles.ContainsKey(abname)) {
 					bundles.TryGetValue(abname,out ab) ;
-					if (finishfunc!=null) finishfunc.Call(Instantiate(ab.LoadAsset<GameObject>(sname)) as GameObject);
+					if (finishfunc!=null) finishfunc.Call(Instantiate(ab.LoadAsset<GameObject>(sname)));
 				}else{
 					ab = ResManager.ExistAssetBundle(bundlename);
 					
@@ -375,9 +375,9 @@ namespace SimpleFramework {
 							ab = bundles[abname];
 						}
 						ResManager.SaveAssetBundle (bundlename,ab,true);
-						if (finishfunc!=null) finishfunc.Call(Instantiate(ab.LoadAsset<GameObject>(sname)) as GameObject);
+						if (finishfunc!=null) finishfunc.Call(Instantiate(ab.LoadAsset<GameObject>(sname)));
 					}else{
-						if (finishfunc!=null) finishfunc.Call(Instantiate(ab.LoadAsset<GameObject>(sname)) as GameObject);	
+						if (finishfunc!=null) finishfunc.Call(Instantiate(ab.LoadAsset<GameObject>(sname)));	
 					}
 				}					
 			} else {

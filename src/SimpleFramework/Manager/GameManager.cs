@@ -435,7 +435,6 @@ namespace SimpleFramework.Manager {
             if (needDownloadFiles != null && needDownloadFiles.Count > 0) {
                 facade.SendMessageCommand("UpdateMessage", "7");
                 facade.SendMessageCommand("UpdateLoadProgress", "0");
-                string message = string.Empty;
                 foreach (KeyValuePair<string, long> pair in needDownloadFiles) {
                     string random = DateTime.Now.ToString("yyyyMMddHHmmss");
                     string localfile = (Util.DataPath + pair.Key).Trim();
@@ -480,7 +479,6 @@ namespace SimpleFramework.Manager {
         /// 更新资源
         /// </summary>
         IEnumerator OnUpdateResource() {
-            string message = string.Empty;
             if (!Util.NetAvailable) {
                 this.facade.SendMessageCommand("NetworkClosed", "10,2");
                 yield break;
@@ -531,9 +529,7 @@ namespace SimpleFramework.Manager {
                 oldRVCode = tmovarr[0];
             }
             if (!oldRVCode.Equals(AppConst.ResVersion)) {
-                if (!oldRVCode.Equals(AppConst.ResVersion)) {
-                    hasUpdateManifest = true;
-                }
+                hasUpdateManifest = true;
                 string newVerUrl = AppConst.ResUrl + AppConst.sourceVersion + "?v=" + DateTime.Now.ToString("yyyyMMddHHmmss");
                 WWW www = new WWW(newVerUrl);
                 yield return www;
@@ -572,9 +568,7 @@ namespace SimpleFramework.Manager {
                     }
                 }
                 if (!oldSsvArr[0].Equals(AppConst.StorySoundVersionCode)) {
-                    if (!oldSsvArr[0].Equals(AppConst.StorySoundVersionCode)) {
-                        hasUpdateManifest = true;
-                    }
+                    hasUpdateManifest = true;
                     string newSsvUrl = AppConst.ResUrl + AppConst.storySoundVersion + "?v=" + DateTime.Now.ToString("yyyyMMddHHmmss");
                     WWW www = new WWW(newSsvUrl);
                     yield return www;
@@ -602,10 +596,10 @@ namespace SimpleFramework.Manager {
             //检查清单更新
             if (hasUpdateManifest) {
                 string newAPUrl = AppConst.ResUrl + AppConst.GetPlatformName();
-                HttpWebRequest application = (HttpWebRequest)WebRequest.Create(newAPUrl);
+                WebRequest request = WebRequest.Create(newAPUrl);
                 long newAPLength;
                 try {
-                    using (WebResponse response = application.GetResponse()) newAPLength = response.ContentLength;
+                    using (WebResponse response = request.GetResponse()) newAPLength = response.ContentLength;
                 } catch (WebException e) {
                     Util.LogError(newAPUrl + ">>文件下载失败：" + e.Message);
                     this.facade.SendMessageCommand("NetworkClosed", "11,2");
@@ -636,7 +630,6 @@ namespace SimpleFramework.Manager {
             if (needDownloadFiles != null && needDownloadFiles.Count > 0) {
                 facade.SendMessageCommand("UpdateMessage", "4");
                 facade.SendMessageCommand("UpdateLoadProgress", "0");
-                string message = string.Empty;
                 foreach (KeyValuePair<string, long> pair in needDownloadFiles) {
                     string random = DateTime.Now.ToString("yyyyMMddHHmmss");
                     string localfile = (Util.DataPath + pair.Key).Trim();

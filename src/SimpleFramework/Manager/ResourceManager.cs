@@ -262,7 +262,7 @@ namespace SimpleFramework.Manager {
         /// The bundle is loaded and cached first so the scene it holds can be found by name.
         /// </summary>
         public AsyncOperation LoadSceneByName(string path, string sname) {
-            AssetBundle bundle = LoadAssetBundle(path, true);
+            LoadAssetBundle(path, true);
             AsyncOperation operation = SceneManager.LoadSceneAsync(sname);
             return operation;
         }
@@ -307,19 +307,19 @@ namespace SimpleFramework.Manager {
 
         //从本地加载prefab
         public GameObject LoadResourcePrefab(string abname, string sname) {
-            GameObject audio = null;
+            GameObject item = null;
             string temp = (abname + AppConst.ExtName).ToLower();
             if (ResManager.ExistABinCache(temp)) {
                 AssetBundle tab = GetAssetBundle(abname);
-                audio = GameObject.Instantiate(tab.LoadAsset<GameObject>(sname));
+                item = GameObject.Instantiate(tab.LoadAsset<GameObject>(sname));
             } else {
                 GameObject prefab = ResManager.loadFromResources<GameObject>(abname);
-                if (prefab != null) audio = GameObject.Instantiate(prefab);
+                if (prefab != null) item = GameObject.Instantiate(prefab);
             }
-            if (audio != null) {
-                audio.name = sname;
+            if (item != null) {
+                item.name = sname;
             }
-            return audio;
+            return item;
         }
 
         public void LoadResourcePrefabAsync(string abname, string sname, LuaFunction finishfunc, LuaFunction loadfunc) {

@@ -44,8 +44,6 @@ namespace SimpleFramework.Manager {
 
         // Update is called once per frame
         void Update() {
-            Camera m_camera = new Camera();
-            Rect r = new Rect(1, 1, 1, 1);
             //判断player是否发生移动
             if (this.positionTemp != transform.position || no == 1) {
                 this.startTime++;
